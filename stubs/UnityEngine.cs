@@ -64,7 +64,7 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             var gameObject = (GameObject)obj;
-            if (gameObject.activeSelf) gameObject.SendToEnabled("OnDisable");
+            if (gameObject.activeSelf) gameObject.Disable();
             foreach (var component in gameObject.m_components) component.Send("OnDestroy");
             Engine.s_objects.Remove(gameObject);
         }
@@ -102,7 +102,7 @@ namespace UnityEngine
             {
                 foreach (var behaviour in m_components.OfType<Behaviour>().ToArray()) behaviour.Wake();
             }
-            else SendToEnabled("OnDisable");
+            else Disable();
         }
 
         public T AddComponent<T>() where T : Component, new()
@@ -124,13 +124,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Sends the message to each enabled behaviour; OnDisable also stops their coroutines.
+        /// Sends OnDisable to each enabled behaviour and stops its coroutines.
         /// </summary>
-        internal void SendToEnabled(string methodName)
+        internal void Disable()
         {
             foreach (var behaviour in m_components.OfType<Behaviour>().Where(b => b.enabled).ToArray())
             {
-                behaviour.Send(methodName);
+                behaviour.Send("OnDisable");
                 (behaviour as MonoBehaviour)?.m_routines.Clear();
             }
         }
